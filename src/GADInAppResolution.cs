@@ -1,0 +1,12 @@
+using UnityEngine;
+using LormeVel.FLE;
+
+/// <summary>
+/// Zero means success; every nonzero value is a failure or cancel.
+/// </summary>
+public enum GADInAppResolution {
+	RESOLUTION_SUCCESS			= 0,
+	RESOLUTION_FAILURE			= 1,
+	RESOLUTION_INVALID_PRODUCT	= 2,
+	RESOLUTION_CANCELLED		= 3
+}

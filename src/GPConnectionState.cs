@@ -1,0 +1,13 @@
+using LormeVel.FLE;
+
+
+/// <summary>
+/// Zero is unconfigured, distinct from disconnected at 1.
+/// </summary>
+public enum GPConnectionState {
+
+	STATE_UNCONFIGURED		= 0,
+	STATE_DISCONNECTED 		= 1, 
+	STATE_CONNECTING   		= 2, 
+	STATE_CONNECTED    		= 3
+}

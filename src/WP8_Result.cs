@@ -1,0 +1,29 @@
+public class WP8_Result
+{
+
+		protected bool _IsSucceeded = true;
+
+		public WP8_Result (bool IsResultSucceeded)
+		{
+				_IsSucceeded = IsResultSucceeded;
+		}
+
+		
+
+		public bool IsSucceeded {
+				get {
+						return _IsSucceeded;
+				}
+		}
+
+		/// <summary>
+		/// Always the inverse of IsSucceeded; both come from one flag.
+		/// </summary>
+		public bool IsFailed {
+				get {
+						return !_IsSucceeded;
+				}
+		}
+
+
+}
