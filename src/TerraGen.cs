@@ -41,6 +41,7 @@ public class TerraGen : MonoBehaviour
 			// Integer Random.Range excludes the maximum, so the width is 200 to 379.
 			terrainEditor.Width = Random.Range (200, 380);
 			terrainWidth = terrainEditor.Width;
+			GameManager.Instance.PanoramaWidth = terrainWidth;
 			terrainEditor.CreateTerrain ();
 			// Starts from the platform's last vertex so the hills continue from it.
 			terrainEditor.RandomizeTerrain (_lastTerrain2D.GetComponent<TerrainEditor2D> ().GetLastVertexPoint ());
@@ -108,7 +109,6 @@ public class TerraGen : MonoBehaviour
 		terrainEditor.CapMaterial = TerrainCapMaterial;
 		terrainEditor.Width = Random.Range (200, 380);
 		terrainWidth = terrainEditor.Width;
-		// Set only on first creation; regeneration updates terrainWidth but not this.
 		GameManager.Instance.PanoramaWidth = terrainWidth;
 		terrainEditor.Height = 20;
 		terrainEditor.CreateTerrain ();

@@ -7,7 +7,7 @@ public class WP8PurchseResponce
 	
 	
 	/// <summary>
-	/// val is kept as the receipt when the code is OK, otherwise as the error.
+	/// val is kept as the receipt when the code is SUCCSES, otherwise as the error.
 	/// </summary>
 	public WP8PurchseResponce (WP8PurchaseCodes  c, string val)
 	{
@@ -24,7 +24,7 @@ public class WP8PurchseResponce
 	
 	public bool IsSuccses {
 		get {
-			 return _code == WP8PurchaseCodes.OK;	
+			 return _code == WP8PurchaseCodes.SUCCSES;	
 		}	
 	}
 	
