@@ -42,7 +42,8 @@ public static class Program
 		stopped.Clear();
 		Scenes.Start();
 		Engine.Frame = Watch;
-		Engine.Run(1 / 60f);
+		// One frame loads the menu, the next starts it.
+		Engine.Run(2 / 60f);
 	}
 
 	public static void Do (string line)
