@@ -341,6 +341,9 @@ public class Jobs
 		Cart(1).transform.position = new Vector3(150, 11, 0);
 		Do("wait 1");
 		Assert.Equal(150, camera.position.x, 1);
+		Cart(2).transform.position = new Vector3(180, 11, 0);
+		Do("wait 1");
+		Assert.Equal(180, camera.position.x, 1);
 		Cart(1).isDone = true;
 		Cart(2).transform.position = new Vector3(200, 11, 0);
 		Do("wait 1");
