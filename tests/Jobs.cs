@@ -52,13 +52,24 @@ public class Jobs
 	/// </summary>
 	string Finish (float x1, bool alive1, float x2, bool alive2)
 	{
-		foreach (PlayerManager cart in new[] { Cart(1), Cart(2) })
-		{
-			cart.lastPos = new Vector2(cart == Cart(1) ? x1 : x2, 0);
-			cart.isAlive = cart == Cart(1) ? alive1 : alive2;
-			cart.isDone = true;
-		}
+		Stop(Cart(1), x1, alive1);
+		Stop(Cart(2), x2, alive2);
 		return Do("wait 0.1");
+	}
+
+	static void Stop (PlayerManager cart, float x, bool alive)
+	{
+		cart.lastPos = new Vector2(x, 0);
+		cart.isAlive = alive;
+		cart.isDone = true;
+	}
+
+	/// <summary>
+	/// The platform, the terrain, then their copies.
+	/// </summary>
+	static TerrainEditor2D[] Pieces ()
+	{
+		return UnityEngine.Object.FindObjectsOfType(typeof(TerrainEditor2D)).Cast<TerrainEditor2D>().ToArray();
 	}
 
 	static GameManager GM { get { return GameManager.Instance; } }
@@ -145,7 +156,7 @@ public class Jobs
 
 	static void AssertLevel ()
 	{
-		TerrainEditor2D[] pieces = UnityEngine.Object.FindObjectsOfType(typeof(TerrainEditor2D)).Cast<TerrainEditor2D>().ToArray();
+		TerrainEditor2D[] pieces = Pieces();
 		Assert.Equal(4, pieces.Length);
 		TerrainEditor2D platform = pieces[0], terrain = pieces[1];
 		Assert.InRange(terrain.Width, 200, 379);
@@ -251,7 +262,7 @@ public class Jobs
 		Assert.Equal(0, cpu.evaluatedCharge);
 		Until(FSM.State.Panoramic);
 		Do("wait 0.1");
-		scaled = cart.maxCharge / 380 * ((TerrainEditor2D)UnityEngine.Object.FindObjectsOfType(typeof(TerrainEditor2D))[1]).Width;
+		scaled = cart.maxCharge / 380 * Pieces()[1].Width;
 		Assert.InRange(cpu.evaluatedCharge, scaled - 60, scaled + 10);
 	}
 
@@ -260,8 +271,7 @@ public class Jobs
 	{
 		Play(2);
 		Do("press 1", "wait 0.5", "release 1", "wait 1");
-		TerrainEditor2D terrain = (TerrainEditor2D)UnityEngine.Object.FindObjectsOfType(typeof(TerrainEditor2D))[1];
-		Cart(1).transform.position = terrain.GetLastVertexPoint() + new Vector3(-5, 0.2f, 0);
+		Cart(1).transform.position = Pieces()[1].GetLastVertexPoint() + new Vector3(-5, 0.2f, 0);
 		string fall = Do("wait 5");
 		Assert.True(Cart(1).isDone && !Cart(1).isAlive);
 		Assert.Contains("[cart] Player1 died", fall);
