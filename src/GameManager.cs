@@ -144,7 +144,7 @@ public class GameManager : MonoBehaviour
 		
 		if (isShuttingDown && audio.volume > 0)
 		{
-			audio.volume--;
+			audio.volume -= 0.1f;
 		}
 	}
 
@@ -213,20 +213,19 @@ public class GameManager : MonoBehaviour
 				scorePlr1++;
 				theWinner = player1;			
 			}
-			if (plr2Mgr.lastPos.x > plr1Mgr.lastPos.x && plr2Mgr.isAlive)
+			else if (plr2Mgr.lastPos.x > plr1Mgr.lastPos.x && plr2Mgr.isAlive)
 			{
 				scorePlr2++;
 				theWinner = player2;
 			}
 			
-			// Survival alone also scores. When one player died ahead of the survivor, both this
-			// block and the one above can apply.
-			if (plr1Mgr.isAlive && plr2Mgr.isAlive == false)
+			// Otherwise survival alone scores, so a round is worth one point at most.
+			else if (plr1Mgr.isAlive && plr2Mgr.isAlive == false)
 			{
 				scorePlr1++;
 				theWinner = player1;			
 			}
-			if (plr2Mgr.isAlive && plr1Mgr.isAlive == false)
+			else if (plr2Mgr.isAlive && plr1Mgr.isAlive == false)
 			{
 				scorePlr2++;
 				theWinner = player2;

@@ -66,8 +66,13 @@ public class PlayerAI : MonoBehaviour
 		{
 		    float rollinger = Random.Range(-60.0f,10.0f);
 			// Charge scales with terrain width, with maxCharge per 380 units. For example,
-			// maxCharge 100 and width 760 give 200, then -60 to +10 is added at random.
+			// maxCharge 100 and width 190 give 50, then -60 to +10 is added at random. It is held
+			// within maxCharge, the most a cart can charge.
 			evaluatedCharge = ((plrMgr.maxCharge / 380.0f) * myWidth) + rollinger;
+			if (evaluatedCharge > plrMgr.maxCharge)
+			{
+				evaluatedCharge = plrMgr.maxCharge;
+			}
 	
 		}
 	}

@@ -106,7 +106,9 @@ public class StartMenu : MonoBehaviour
 		}
 		
 		Application.LoadLevelAdditive("game");
-		// Music volume is restored after the fade-out, since the tune may carry over.
+		// Music volume is restored after the fade-out, since the tune may carry over; the fade
+		// stops here.
+		isLeaving = false;
 		myTune.volume = musicVol;
 	}
 	

@@ -127,6 +127,7 @@ public class Jobs
 		Assert.Contains("[scene] game", Do("wait 0.2"));
 		Assert.All(Menu.ObjectsToDestroy, o => Assert.True(o == null));
 		Do("wait 0.1");
+		Assert.Equal(Menu.musicVol, Menu.myTune.volume);
 		Assert.Equal(5, GM.roundsToPlay);
 		Assert.Equal(cpu, GM.isCPU);
 		Assert.Equal(cpu, GM.player2.GetComponent<PlayerAI>().enabled);
@@ -247,8 +248,14 @@ public class Jobs
 		Assert.InRange(cpu.evaluatedCharge, scaled - 60, scaled + 10);
 		Do("wait 1");
 		Assert.Equal(0, cart.charge);
-		// Held within maxCharge, which the cart can reach before the window closes.
-		cpu.evaluatedCharge = Math.Min(cpu.evaluatedCharge, 200);
+		// On the widest terrain the target stays within maxCharge, which the cart reaches before
+		// the window closes.
+		GM.PanoramaWidth = 379;
+		for (int i = 0; i < 100; i++)
+		{
+			cpu.Evaluate();
+			Assert.True(cpu.evaluatedCharge <= cart.maxCharge);
+		}
 		Do("press 1");
 		for (int i = 0; !cpu.isAIComplete; i++)
 		{
@@ -279,6 +286,7 @@ public class Jobs
 
 	[Theory]
 	[InlineData(200, true, 100, true, "Player1 wins the round!")]
+	[InlineData(200, true, 100, false, "Player1 wins the round!")]
 	[InlineData(200, false, 100, true, "Player2 wins the round!")]
 	[InlineData(200, false, 100, false, "there is no winner...")]
 	public void TheRoundGoesToTheFartherLivingPlayerOrTheSoleSurvivor (float x1, bool alive1, float x2, bool alive2, string winner)
@@ -334,7 +342,7 @@ public class Jobs
 	{
 		Play(2, 1);
 		Finish(200, true, 100, true);
-		Do("next", "leave", "wait 0.1");
+		Do("next", "leave", "wait 0.2");
 		Assert.Equal(0, GM.GetComponent<AudioSource>().volume);
 		Assert.Contains("[scene] menu", Do("wait 1.6"));
 		Assert.True(GM == null);
