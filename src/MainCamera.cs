@@ -187,9 +187,9 @@ public class MainCamera : MonoBehaviour
 	
 	public void CalculateOffsetX ()
 	{
-		Vector3 cameraWorldPos = Camera.main.WorldToScreenPoint(Camera.main.transform.position);
-		Vector3 focusViewportPos = Camera.main.WorldToScreenPoint(focus);
-		offsetX = Camera.main.ScreenToWorldPoint(cameraWorldPos + focusViewportPos).x;
+		Vector3 cameraScreenPos = Camera.main.WorldToScreenPoint(Camera.main.transform.position);
+		Vector3 focusScreenPos = Camera.main.WorldToScreenPoint(focus);
+		offsetX = Camera.main.ScreenToWorldPoint(cameraScreenPos + focusScreenPos).x;
 	}
 	
 	public void InitPanoramic ()

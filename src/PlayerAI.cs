@@ -64,11 +64,11 @@ public class PlayerAI : MonoBehaviour
 		float myWidth = GameManager.Instance.PanoramaWidth;
 		if (myWidth != 0)
 		{
-		    float rollinger = Random.Range(-60.0f,10.0f);
+		    float randomOffset = Random.Range(-60.0f,10.0f);
 			// Charge scales with terrain width, with maxCharge per 380 units. For example,
 			// maxCharge 100 and width 190 give 50, then -60 to +10 is added at random. It is held
 			// within maxCharge, the most a cart can charge.
-			evaluatedCharge = ((plrMgr.maxCharge / 380.0f) * myWidth) + rollinger;
+			evaluatedCharge = ((plrMgr.maxCharge / 380.0f) * myWidth) + randomOffset;
 			if (evaluatedCharge > plrMgr.maxCharge)
 			{
 				evaluatedCharge = plrMgr.maxCharge;
