@@ -95,8 +95,8 @@ public class TerraGen : MonoBehaviour
 		platformEditor.RandomizeTerrain ();
 		platformEditor.UpdateCollider ();
 
-		// Matches the platform Width of 30, so the terrain starts where the platform ends.
-		_lastTargetPos += 30f;
+		// The terrain starts where the platform ends.
+		_lastTargetPos += platformEditor.Width;
 		_lastTerrain2D = platformObject;
 		BasePlatform = platformObject;
 	}
