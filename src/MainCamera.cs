@@ -174,14 +174,12 @@ public class MainCamera : MonoBehaviour
 	
 	int GetPlayerScreenX (Vector3 PlayerPosition)
 	{
-	    Vector3 screenPos = Camera.main.WorldToScreenPoint(PlayerPosition);
-		return (int)screenPos.x;
+		return (int)Camera.main.WorldToScreenPoint(PlayerPosition).x;
 	}
 	
 	float GetMidScreenSpaceCoord (float xCoord)
 	{
-		Vector3 worldPos = Camera.main.ScreenToWorldPoint(new Vector3(xCoord, cameraY, 0));
-		return worldPos.x;
+		return Camera.main.ScreenToWorldPoint(new Vector3(xCoord, cameraY, 0)).x;
 	}
 	
 	

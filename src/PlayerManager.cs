@@ -53,7 +53,7 @@ public class PlayerManager : MonoBehaviour {
 		if (!isDone)
 		{
 			// lastPos freezes once done, so scoring uses where the player stopped.
-			lastPos = (Vector2)transform.position;
+			lastPos = transform.position;
 		}
 		else
 		{

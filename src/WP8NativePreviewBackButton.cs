@@ -8,8 +8,7 @@ public class WP8NativePreviewBackButton : WPNFeaturePreview
 	
 	public static WP8NativePreviewBackButton Create() {
 		GameObject go = new GameObject("BackButton");
-		WP8NativePreviewBackButton bb =  go.AddComponent<WP8NativePreviewBackButton>();
-		return bb;
+		return go.AddComponent<WP8NativePreviewBackButton>();
 	}
 	
 	/// <summary>
