@@ -9,11 +9,11 @@ using Xunit;
 /// <summary>
 /// Each test starts the example afresh and plays it with its typed commands, as a player would.
 /// </summary>
-public class Jobs
+public class GameTests
 {
 	readonly StringWriter screen = new StringWriter();
 
-	public Jobs ()
+	public GameTests ()
 	{
 		Console.SetOut(screen);
 		Program.Start();
